@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class warrningOnGrassOuter : MonoBehaviour 
+{
+
+	public bool warnningbool;
+	public GameObject warrningPanl;
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+		bool warnningVOol =true;
+		// This only switches the panel on; a cleared flag leaves it as it is.
+		if (warnningbool == warnningVOol)
+		{
+			warrningPanl.SetActive(true);
+		}
+	}
+
+	void OnCollisionEnter(Collision col) 
+	{
+		if(col.gameObject.tag =="Warning")
+		{
+			warnningbool = true;
+		} 
+	}
+	
+	void OnCollisionExit(Collision col) 
+	{
+		warnningbool = false;
+	}
+}
