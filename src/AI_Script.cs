@@ -125,6 +125,7 @@ public class AI_Script : MonoBehaviour
 	{
 
 		Vector3 target;
+		timeCount += Time.deltaTime;
 		 
 
 		 

@@ -252,7 +252,7 @@ public class GameGUI : MonoBehaviour
 		{
 			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), go);
 		}
-		// Runs on every GUI event during this second, not once.
+		// Race is set on every GUI event during this second; the engine sound starts once.
 		if (Time.timeSinceLevelLoad > 4 && Time.timeSinceLevelLoad < 5)
 		{
 			PlayerCar_Script.Race = true;
@@ -260,6 +260,7 @@ public class GameGUI : MonoBehaviour
 			{
 				audio.clip = aacerelationSound;
 				audio.Play();
+				soundEngine = false;
 			}
 		}
 		if (PlayerCar_Script.Race && gameOverCounter == 0)

@@ -80,7 +80,7 @@ public class Maps_GUI : MonoBehaviour
         {
             
          Time.timeScale = 1;
-             
+          Application.LoadLevel(4);
         }
         
     }

@@ -21,7 +21,7 @@ public class pathfinding : MonoBehaviour {
 	void Update()
 	{
 		// Empty slots are filled from objects named by index, e.g. slot 3 from "Waypoint3".
-		if (waypoint[currentWaypoint] == null && GameObject.Find("Waypoint" + currentWaypoint))
+		if (currentWaypoint < waypoint.Length && waypoint[currentWaypoint] == null && GameObject.Find("Waypoint" + currentWaypoint))
 		{
 			waypoint[currentWaypoint] = GameObject.Find ("Waypoint" + currentWaypoint).transform;
 		}
