@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly HashSet<(Rigidbody, Collider, Collider)> touching = new HashSet<(Rigidbody, Collider, Collider)>();
+		static readonly HashSet<(Rigidbody, Collider)> touching = new HashSet<(Rigidbody, Collider)>();
 		static double fixedTime;
 		static int frame;
 		static int? pending;
@@ -240,31 +240,35 @@ namespace UnityEngine
 			return false;
 		}
 
-		// Bodies move, then overlaps give trigger and collision messages.
+		// Bodies move, then overlaps give messages, one for each body and other collider that it touches.
 		static void Step(float dt)
 		{
 			Rigidbody[] bodies = Live<Rigidbody>();
 			Collider[] colliders = Live<Collider>();
 			foreach (Rigidbody body in bodies)
 				body.Step(dt);
-			HashSet<(Rigidbody, Collider, Collider)> now = new HashSet<(Rigidbody, Collider, Collider)>();
+			HashSet<(Rigidbody, Collider)> now = new HashSet<(Rigidbody, Collider)>();
 			foreach (Rigidbody body in bodies)
-				foreach (Collider own in colliders.Where(c => PartOf(c.transform, body.transform)))
-					foreach (Collider other in colliders.Where(c => !PartOf(c.transform, body.transform) && own.Overlaps(c)))
+			{
+				Collider[] own = colliders.Where(c => PartOf(c.transform, body.transform)).ToArray();
+				foreach (Collider other in colliders.Except(own))
+				{
+					Collider[] hits = own.Where(c => c.Overlaps(other)).ToArray();
+					if (hits.Length == 0)
+						continue;
+					bool first = !touching.Contains((body, other));
+					now.Add((body, other));
+					if (!other.isTrigger && !hits.Any(c => c.isTrigger))
+						Send(body.gameObject, first ? "OnCollisionEnter" : "OnCollisionStay", new Collision(other.gameObject, hits));
+					else if (first)
 					{
-						bool first = !touching.Contains((body, own, other));
-						now.Add((body, own, other));
-						if (!own.isTrigger && !other.isTrigger)
-							Send(body.gameObject, first ? "OnCollisionEnter" : "OnCollisionStay", new Collision(other.gameObject, own));
-						else if (first)
-						{
-							Send(body.gameObject, "OnTriggerEnter", other);
-							Send(other.gameObject, "OnTriggerEnter", own);
-						}
+						Send(body.gameObject, "OnTriggerEnter", other);
+						Send(other.gameObject, "OnTriggerEnter", hits[0]);
 					}
-			foreach (var (body, own, other) in touching.Where(t => !now.Contains(t)))
-				if (!own.isTrigger && !other.isTrigger)
-					Send(body.gameObject, "OnCollisionExit", new Collision(other.gameObject, own));
+				}
+			}
+			foreach (var (body, other) in touching.Where(t => !now.Contains(t) && !t.Item2.isTrigger))
+				Send(body.gameObject, "OnCollisionExit", new Collision(other.gameObject, new Collider[0]));
 			touching.Clear();
 			touching.UnionWith(now);
 		}
@@ -479,10 +483,10 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public ContactPoint[] contacts;
 
-		internal Collision(GameObject other, Collider own)
+		internal Collision(GameObject other, Collider[] own)
 		{
 			gameObject = other;
-			contacts = new[] { new ContactPoint { thisCollider = own } };
+			contacts = own.Select(c => new ContactPoint { thisCollider = c }).ToArray();
 		}
 	}
 }
