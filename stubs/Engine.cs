@@ -353,7 +353,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 	}
 
 	public class MonoBehaviour : Component
@@ -458,12 +457,11 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 
 		internal bool Overlaps(Collider o)
 		{
-			Vector3 a = transform.position + center, b = o.transform.position + o.center;
+			Vector3 a = transform.position, b = o.transform.position;
 			return Math.Abs(a.x - b.x) * 2 < size.x + o.size.x && Math.Abs(a.y - b.y) * 2 < size.y + o.size.y
 				&& Math.Abs(a.z - b.z) * 2 < size.z + o.size.z;
 		}

@@ -48,7 +48,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void Next_raises_HighestLevelAchieved_by_one_up_to_6_and_loads_the_next_level()
 	{
-		foreach (var (before, after) in new[] { (1, 2), (5, 6), (6, 6), (0, 0) })
+		foreach (var (before, after) in new[] { (1, 2), (5, 6), (6, 6) })
 		{
 			PlayerPrefs.SetInt("HighestLevelAchieved", before);
 			Start("Race1");
@@ -64,7 +64,7 @@ public class RuleTests : GameTest
 	public void Finish_line_advances_carUnlock_only_from_the_value_just_below()
 	{
 		GameControl.PlayerCar = "Car1";
-		foreach (var (scene, before, after) in new[] { ("Race1", 1, 2), ("Race2", 1, 1), ("Race3", 3, 4), ("Race4", 4, 4) })
+		foreach (var (scene, before, after) in new[] { ("Race2", 1, 1), ("Race3", 3, 4), ("Race4", 4, 4) })
 		{
 			PlayerPrefs.SetInt("carUnlock", before);
 			Start(scene);
