@@ -148,6 +148,8 @@ public class JobTests : GameTest
 		Assert.False(GameGUI.BrakeParticles.activeSelf);
 		Run("release", "frames 5");
 		Assert.False(PlayerCar_Script.Boost || GameGUI.BoostParticles.activeSelf);
+		Run("tilt 0.5", "frames 10");
+		Assert.True(Find("Car1").transform.rotation.y > 0);
 	}
 
 	[Fact]
