@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -37,6 +38,14 @@ public abstract class GameTest
 	{
 		foreach (string command in commands)
 			Program.Run(command);
+	}
+
+	// A canvas button pressed once the scene runs; its scene loads at the frame's end.
+	protected static void AssertPressLoads(string scene, string button, int level)
+	{
+		Start(scene);
+		Run("frames 1", "press " + button, "frames 1");
+		Assert.Equal(level, Application.loadedLevel);
 	}
 
 	protected static GameObject Find(string name)

@@ -87,23 +87,16 @@ public class JobTests : GameTest
 		Run("frames 1", "press Menu Onbtnrace", "press Menus Onbtndetails");
 		Assert.Equal("Car1", GameControl.PlayerCar);
 		Assert.True(Find("RaceDialogue").activeSelf && Find("DetailsDialogue").activeSelf);
-		foreach (var (script, button, scene) in new[] { ("Menu", "onbtnClassic", 2), ("Menus", "onbtnTimeZone", 3), ("Menu", "Onbtnback", 0) })
-		{
-			Start("CarMenu");
-			Run("press " + script + " " + button, "frames 1");
-			Assert.Equal(scene, Application.loadedLevel);
-		}
+		AssertPressLoads("CarMenu", "Menu onbtnClassic", 2);
+		AssertPressLoads("CarMenu", "Menus onbtnTimeZone", 3);
+		AssertPressLoads("CarMenu", "Menu Onbtnback", 0);
 	}
 
 	[Fact]
 	public void Modes_load_classic_and_time_mode()
 	{
-		Start("Garage");
-		Run("press Modes OnClassicBtn", "frames 1");
-		Assert.Equal(3, Application.loadedLevel);
-		Start("Garage");
-		Run("press Modes OnTimeZoneBtn", "frames 1");
-		Assert.Equal(4, Application.loadedLevel);
+		AssertPressLoads("Garage", "Modes OnClassicBtn", 3);
+		AssertPressLoads("Garage", "Modes OnTimeZoneBtn", 4);
 	}
 
 	[Fact]
@@ -116,9 +109,7 @@ public class JobTests : GameTest
 		Assert.Equal(6, Application.loadedLevel);
 		Run("press Maps onLevel3Btn", "frames 1");
 		Assert.Equal(4, Application.loadedLevel);
-		Start("Maps");
-		Run("press Maps BackBtnClick", "frames 1");
-		Assert.Equal(0, Application.loadedLevel);
+		AssertPressLoads("Maps", "Maps BackBtnClick", 0);
 	}
 
 	[Fact]

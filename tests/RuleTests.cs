@@ -89,9 +89,7 @@ public class RuleTests : GameTest
 		Assert.Equal(6, Application.loadedLevel);
 		Run("press Maps onLevel2Btn", "frames 1");
 		Assert.Equal(3, Application.loadedLevel);
-		Start("Maps");
-		Run("press Maps onLevel1Btn", "frames 1");
-		Assert.Equal(2, Application.loadedLevel);
+		AssertPressLoads("Maps", "Maps onLevel1Btn", 2);
 	}
 
 	[Fact]
@@ -146,9 +144,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void Next_from_the_last_level_returns_to_scene_0()
 	{
-		Start("Race4");
-		Run("press Levels NextBtnClick", "frames 1");
-		Assert.Equal(0, Application.loadedLevel);
+		AssertPressLoads("Race4", "Levels NextBtnClick", 0);
 	}
 
 	[Fact]
