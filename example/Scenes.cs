@@ -4,7 +4,7 @@ using UnityEngine;
 // LoadLevel calls of the scripts; README.md says which scene holds what.
 public static class Scenes
 {
-	public static readonly string[] Names = { "MainMenu", "Garage", "Race1", "Race2", "Race3", "Race4", "Maps", "Splash", "Loading", "CarMenu" };
+	public static readonly string[] Names = { "MainMenu", "Garage", "Race1", "Race2", "Race3", "Race4", "Maps", "Splash", "Loading", "CarMenu", "CarMenus" };
 	public static readonly string[] CarNames = { "Car1", "Car2", "Car3", "Car4" };
 
 	public static void Build(int index)
@@ -22,7 +22,7 @@ public static class Scenes
 		else if (index == 8)
 			new GameObject("Loading").AddComponent<loading>();
 		else
-			CarMenu();
+			CarMenu(index == 9);
 	}
 
 	// The splash pictures are set in the scene, not loaded: blank placeholders here.
@@ -77,7 +77,6 @@ public static class Scenes
 		menu.quit_Panel = Panel("QuitPanel");
 		canvas.AddComponent<NewBehaviourScript>().obj = new GameObject("RatePopup");
 		new GameObject("Ads").AddComponent<AdmobInterstitial>();
-		new GameObject("Sleep").AddComponent<sleep>();
 	}
 
 	static GameObject[] Cars()
@@ -95,21 +94,28 @@ public static class Scenes
 	{
 		new GameObject("Arrows").AddComponent<Arrows>().Arr = Cars();
 		new GameObject("Modes").AddComponent<Levels_Selection>();
+		new GameObject("Sleep").AddComponent<sleep>();
 	}
 
-	// The older garage, drawn with the immediate GUI; no script loads it.
-	static void CarMenu()
+	// The older garages, drawn with the immediate GUI, one for each of the two scripts; no script loads
+	// them. The first car is open, the others show the lock.
+	static void CarMenu(bool menuScript)
 	{
-		GameObject[] cars = Cars();
 		GameObject race = Panel("RaceDialogue"), details = Panel("DetailsDialogue");
-		Menu_Script menu = new GameObject("Menu").AddComponent<Menu_Script>();
-		menu.Arr = cars;
-		menu.racedialogue = race;
-		menu.detaildialogue = details;
+		if (menuScript)
+		{
+			Menu_Script menu = new GameObject("Menu").AddComponent<Menu_Script>();
+			menu.Arr = Cars();
+			menu.racedialogue = race;
+			menu.detaildialogue = details;
+			menu.highest_level_achieved = 1;
+			return;
+		}
 		Menus_Script menus = new GameObject("Menus").AddComponent<Menus_Script>();
-		menus.Arr = cars;
+		menus.Arr = Cars();
 		menus.racedialogue = race;
 		menus.detaildialogue = details;
+		menus.highest_level_achieved = 1;
 	}
 
 	static void Maps()

@@ -28,6 +28,7 @@ public class Canvas_GUI : MonoBehaviour
 	
     public virtual void Update()
     {
+        Main();
     }
 
     public virtual void Onbtnplay()

@@ -17,21 +17,22 @@ public class FinishLine : MonoBehaviour {
 
 		print ("collider + " + collider.gameObject.name);
 		//////////////////////here we are unlocking the cars when we cross the track 
-		if((Application.loadedLevel==2) && (PlayerPrefs.GetInt("carUnlock")==1))
+		if((Application.loadedLevel==2) && (PlayerPrefs.GetInt("carUnlock", 1)==1) && (collider.gameObject.tag =="Player"))
 		{
 			
-			// Each level only advances carUnlock from the value just below it, so replaying an
-			// earlier level never lowers it. For example, level 3 with carUnlock 2 gives 3.
+			// Only the player's crossing counts. Each level only advances carUnlock from the value
+			// just below it, so replaying an earlier level never lowers it; unset counts as 1. For
+			// example, level 3 with carUnlock 2 gives 3.
 			PlayerPrefs.SetInt("carUnlock", 2);
 		}
 		
-		if((Application.loadedLevel==3) && (PlayerPrefs.GetInt("carUnlock")==2))
+		if((Application.loadedLevel==3) && (PlayerPrefs.GetInt("carUnlock")==2) && (collider.gameObject.tag =="Player"))
 		{
 			
 			PlayerPrefs.SetInt ("carUnlock", 3);
 		}
 		
-		if((Application.loadedLevel==4) && (PlayerPrefs.GetInt("carUnlock")==3))
+		if((Application.loadedLevel==4) && (PlayerPrefs.GetInt("carUnlock")==3) && (collider.gameObject.tag =="Player"))
 		{
 			
 			PlayerPrefs.SetInt("carUnlock", 4);

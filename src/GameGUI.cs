@@ -252,8 +252,9 @@ public class GameGUI : MonoBehaviour
 		{
 			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), go);
 		}
-		// Race is set on every GUI event during this second; the engine sound starts once.
-		if (Time.timeSinceLevelLoad > 4 && Time.timeSinceLevelLoad < 5)
+		// Unless paused, Race is set on every GUI event during this second; the engine sound starts
+		// once.
+		if (Time.timeSinceLevelLoad > 4 && Time.timeSinceLevelLoad < 5 && !isPause)
 		{
 			PlayerCar_Script.Race = true;
 			if (soundEngine)
@@ -369,7 +370,7 @@ public class GameGUI : MonoBehaviour
 				audio.PlayOneShot(clicksound);
 				isPause = false;
 				Time.timeScale = 1f;
-				PlayerCar_Script.Race = true;
+				PlayerCar_Script.Race = Time.timeSinceLevelLoad > 4;
 				// Adds this pause's length to the running total.
 				PauseEnd = Time.time - PauseStrt + PauseEnd;
 			}
@@ -423,25 +424,25 @@ public class GameGUI : MonoBehaviour
 			{
 				audio.PlayOneShot(clicksound);
 				MonoBehaviour.print(PlayerPrefs.GetInt("HighestLevelAchieved"));
-				// Raises the stored value by one, whichever level was won. Values 1 to 5 step up;
-				// 6, a missing key (0) or anything else is left as is.
-				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1)
+				// Raises the stored value by one when the level won (its build index) is the highest
+				// reached. Values 1 to 5 step up; 6, a missing key (0) or anything else is left as is.
+				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1 && LevelName == 1)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 2);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 2)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 2 && LevelName == 2)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 3);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 3)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 3 && LevelName == 3)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 4);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 4)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 4 && LevelName == 4)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 5);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 5)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 5 && LevelName == 5)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 6);
 				}

@@ -44,7 +44,7 @@ public class Levels_GUI : MonoBehaviour
             Time.timeScale = 0;
             LevelCompletePanel.SetActive(true);
         }
-      
+        Main();
     }
 
     public virtual void NextBtnClick()

@@ -16,9 +16,9 @@ public class Maps_GUI : MonoBehaviour
     {
 
       
-        // PlayerPrefs.GetInt returns 0 when carUnlock is unset, so no lock shows. A value of 1
-        // shows all three locks, 2 shows lock3 and lock4, and 3 shows only lock4.
-        if (PlayerPrefs.GetInt("carUnlock") == 1)
+        // An unset carUnlock counts as 1, which shows all three locks. 2 shows lock3 and lock4,
+        // and 3 shows only lock4.
+        if (PlayerPrefs.GetInt("carUnlock", 1) == 1)
         {
             
             // Values of 4 or more match no branch, so every map appears open.

@@ -40,6 +40,8 @@ public class Menu_Script : MonoBehaviour
         LeftButton.hover.background = Resources.Load("left_arrow_on") as Texture2D;
         RightButton.normal.background = Resources.Load("right_arrow") as Texture2D;
         RightButton.hover.background = Resources.Load("right_arrow_on") as Texture2D;
+        Locked = Resources.Load("Locked") as Texture2D;
+        Status = "mainmenu";
     }
 
     public virtual void Update()
@@ -47,6 +49,7 @@ public class Menu_Script : MonoBehaviour
 
         // The arrow handlers only hide the other cars; this line keeps the selected one visible.
         Arr[count].SetActive(true);
+        Main();
     }
 
     public virtual void Onbtnrace()

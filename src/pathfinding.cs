@@ -33,7 +33,7 @@ public class pathfinding : MonoBehaviour {
 		Vector3 tempVector = Vector3.zero;
 		
 		//Is the AI car at a waypoint?
-		if (currentWaypoint < waypoint.Length && (currentWaypoint != null))
+		if (currentWaypoint < waypoint.Length && (waypoint[currentWaypoint] != null))
 		{
 			getRelatived = waypoint[currentWaypoint].position;
 			
@@ -58,9 +58,12 @@ public class pathfinding : MonoBehaviour {
 
 		}
 			
+		// A slot Update has not filled yet: the car keeps its speed.
+		else if (currentWaypoint < waypoint.Length) { tempVector = rigidbody.velocity; }
+		
 		//Loop or Stop?
 		
-		else if (loop == true){ currentWaypoint = 0; }
+		else if (loop == true){ currentWaypoint = 0; tempVector = rigidbody.velocity; }
 		
 		grounded=false;
 		

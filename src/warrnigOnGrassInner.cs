@@ -39,7 +39,9 @@ public class warrnigOnGrassInner : MonoBehaviour
 	
 	void OnCollisionExit(Collision col) 
 	{
-		// The end of any collision clears the flag, even one not tagged Warning.
-		warnningbool = false;
+		if(col.gameObject.tag =="Warning")
+		{
+			warnningbool = false;
+		}
 	}
 }

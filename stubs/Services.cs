@@ -97,10 +97,10 @@ namespace UnityEngine
 			return Read().TryGetValue(key, out value) ? value : "";
 		}
 
-		public static int GetInt(string key)
+		public static int GetInt(string key, int defaultValue = 0)
 		{
 			int value;
-			return int.TryParse(GetString(key), out value) ? value : 0;
+			return int.TryParse(GetString(key), out value) ? value : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)

@@ -35,7 +35,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Screen_never_sleeps_and_escape_quits()
 	{
-		Start("MainMenu");
+		Start("Garage");
 		Run("frames 1");
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Run("key escape", "frames 1");
@@ -52,7 +52,10 @@ public class JobTests : GameTest
 			Assert.True(Find("QuitPanel").activeSelf);
 			Assert.Equal(0, Time.timeScale);
 		}
-		Assert.Equal(2, Regex.Matches(Log.ToString(), "Heyzap interstitial shown").Count);
+		Start("MainMenu");
+		Run("frames 1", "key escape", "frames 1");
+		Assert.True(Find("QuitPanel").activeSelf);
+		Assert.Equal(3, Regex.Matches(Log.ToString(), "Heyzap interstitial shown").Count);
 		Run("press Canvas Onbtnmore", "press Canvas Onbtnrate");
 		Assert.Contains("open https://play.google.com/store/apps/developer?id=", Log.ToString());
 		Assert.Contains("open https://play.google.com/store/apps/details?id=", Log.ToString());
@@ -84,11 +87,19 @@ public class JobTests : GameTest
 	public void Garage_menu_opens_dialogs_and_loads_its_scenes()
 	{
 		Start("CarMenu");
-		Run("frames 1", "press Menu Onbtnrace", "press Menus Onbtndetails");
+		Run("frames 1", "press Menu Onbtnrace", "press Menu Onbtndetails");
 		Assert.Equal("Car1", GameControl.PlayerCar);
 		Assert.True(Find("RaceDialogue").activeSelf && Find("DetailsDialogue").activeSelf);
+		foreach (string scene in new[] { "CarMenu", "CarMenus" })
+		{
+			Start(scene);
+			Run("frames 1", "click 700 290", "frames 2");
+			Assert.Equal("Car2", GameControl.PlayerCar);
+			Assert.Equal(new[] { "Car2" }, Scenes.CarNames.Where(n => Find(n).activeSelf));
+			Assert.True(Drawn("Locked") && Drawn("left_arrow"));
+		}
 		AssertPressLoads("CarMenu", "Menu onbtnClassic", 2);
-		AssertPressLoads("CarMenu", "Menus onbtnTimeZone", 3);
+		AssertPressLoads("CarMenus", "Menus onbtnTimeZone", 3);
 		AssertPressLoads("CarMenu", "Menu Onbtnback", 0);
 	}
 
@@ -148,7 +159,7 @@ public class JobTests : GameTest
 	{
 		GameControl.PlayerCar = "Car1";
 		Start("Race1");
-		Run("frames 30");
+		Run("frames 29", "click 740 40", "frames 1", "click 240 280", "frames 1");
 		foreach (string picture in new[] { "33", "22", "11", "Go" })
 		{
 			Assert.True(Drawn(picture), picture);
@@ -183,7 +194,7 @@ public class JobTests : GameTest
 		Assert.False(Find("PauseDialoguePanel").activeSelf || Time.timeScale == 0);
 		Run("press Levels RestartBtnClick", "frames 1");
 		Assert.Equal(3, Application.loadedLevel);
-		Run("key escape", "load Race1");
+		Run("key escape", "frames 1");
 		Assert.True(Find("LevelQuitPanel").activeSelf);
 		Run("press Levels OnBtnNo");
 		Assert.False(Find("LevelQuitPanel").activeSelf);
@@ -227,25 +238,33 @@ public class JobTests : GameTest
 		Run("frames 200");
 		Assert.Same(Find("Waypoint3").transform, car.waypoint[3]);
 		Assert.Equal(1, car.currentWaypoint);
+		car.currentWaypoint = 4;
+		Find("PathCar").rigidbody.velocity = new Vector3(0, 0, 5);
+		Run("frames 3");
+		Assert.True(Find("PathCar").rigidbody.velocity.magnitude > 4);
+		Start("Race1");
+		Find("Waypoint2").name = "Gone";
+		Run("frames 100");
+		Assert.Equal(2, Script<pathfinding>("PathCar").currentWaypoint);
 		Assert.DoesNotContain("exception", Log.ToString());
 	}
 
 	[Fact]
 	public void Finish_line_unlocks_completes_the_level_or_ends_the_game()
 	{
-		Pref("carUnlock", 1);
 		GameControl.PlayerCar = "Car1";
 		Start("Race1");
 		Run("frames 1");
 		Place("EnemyCar", 5, 250);
 		Run("frames 2");
 		Assert.True(Find("GameOverPanel").activeSelf && Time.timeScale == 0);
-		Assert.Equal(2, PlayerPrefs.GetInt("carUnlock"));
+		Assert.Equal("", PlayerPrefs.GetString("carUnlock"));
 		Start("Race1");
 		Run("frames 1");
 		Place("Car1", 0, 250);
 		Run("frames 2");
 		Assert.True(Levels_GUI.levelCompleteFlag && Find("LevelCompletePanel").activeSelf);
+		Assert.Equal(2, PlayerPrefs.GetInt("carUnlock"));
 	}
 
 	[Fact]

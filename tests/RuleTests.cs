@@ -46,9 +46,9 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void Next_raises_HighestLevelAchieved_by_one_up_to_6_and_loads_the_next_level()
+	public void Next_raises_HighestLevelAchieved_only_from_the_level_won_and_loads_the_next_level()
 	{
-		foreach (var (before, after) in new[] { (1, 2), (5, 6), (6, 6) })
+		foreach (var (before, after) in new[] { (2, 3), (4, 4) })
 		{
 			PlayerPrefs.SetInt("HighestLevelAchieved", before);
 			Start("Race1");
@@ -78,7 +78,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void Maps_lock_by_carUnlock_and_refuse_locked_races()
 	{
-		foreach (var (unlock, locks) in new[] { (0, "000"), (1, "111"), (2, "011") })
+		foreach (var (unlock, locks) in new[] { (1, "111"), (2, "011") })
 		{
 			PlayerPrefs.SetInt("carUnlock", unlock);
 			Start("Maps");
