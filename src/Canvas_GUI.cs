@@ -41,10 +41,9 @@ public class Canvas_GUI : MonoBehaviour
     public virtual void Onbtnquit()
     {
 		
-		   bool a = true;
         // adShow is set true in Start and never cleared here, so every quit press requests an
         // interstitial before the panel opens and time freezes.
-        if (adShow == a)
+        if (adShow)
         {
              HZInterstitialAd.show(); 
             Debug.Log("This is HZInterstitialAd");
@@ -70,8 +69,7 @@ public class Canvas_GUI : MonoBehaviour
     public virtual void OnBtnQuit()
     {
 		
-		   bool a = true;
-        if (adShow == a)
+        if (adShow)
         {
              HZInterstitialAd.show(); 
             Debug.Log("This is HZInterstitialAd");
@@ -86,12 +84,11 @@ public class Canvas_GUI : MonoBehaviour
 
     public virtual void Main()
     {
-           bool a = true;
 
         if (Input.GetKeyDown("escape"))
         {
             
-             if (adShow == a)
+             if (adShow)
         {
             HZInterstitialAd.show(); 
             Debug.Log("This is HZInterstitialAd");

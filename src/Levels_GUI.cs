@@ -36,10 +36,9 @@ public class Levels_GUI : MonoBehaviour
     public virtual void Update()
     {
 
-        bool a = true;
         // This check runs every frame. Once the flag is set, time freezes and the panel stays
         // shown until a scene load runs Start again.
-        if (levelCompleteFlag == a)
+        if (levelCompleteFlag)
         {
             Time.timeScale = 0;
             LevelCompletePanel.SetActive(true);
@@ -78,9 +77,8 @@ public class Levels_GUI : MonoBehaviour
     public virtual void PauseBtnClick()
     {
         
-        bool a = true;
         // The ad is requested before time is frozen and the pause panel opens.
-        if (adShow == a)
+        if (adShow)
         {
            HZInterstitialAd.show(); 
         Debug.Log("This is HZInterstitialAd");
@@ -115,12 +113,11 @@ public class Levels_GUI : MonoBehaviour
 
          
        
-        bool a = true;
 
         if (Input.GetKeyDown("escape"))
         {
         
-             if (adShow == a)
+             if (adShow)
         {
             HZInterstitialAd.show(); 
             Debug.Log("This is HZInterstitialAd");

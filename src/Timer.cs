@@ -14,15 +14,12 @@ public class timer : MonoBehaviour
 	void  Start ()
 	{
 		
-		//for gui
-		float guisize=20;
-		
 		totaltime = 200f;
 		
 		
 		//for gui
 		
-		fontsizee.fontSize = (int)guisize;
+		fontsizee.fontSize = 20;
 	}
 	
 	void Update ()

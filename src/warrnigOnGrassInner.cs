@@ -15,9 +15,8 @@ public class warrnigOnGrassInner : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		bool WarningBool =true;
 		// The panel follows the flag on every frame.
-		if (warnningbool == WarningBool)
+		if (warnningbool)
 		{
 			warrningPanl.SetActive(true);
 		}

@@ -16,9 +16,8 @@ public class warrningOnGrassOuter : MonoBehaviour
 	void Update ()
 	{
 
-		bool warnningVOol =true;
 		// This only switches the panel on; a cleared flag leaves it as it is.
-		if (warnningbool == warnningVOol)
+		if (warnningbool)
 		{
 			warrningPanl.SetActive(true);
 		}
