@@ -191,12 +191,12 @@ public class GameGUI : MonoBehaviour
 		BoostHover = Resources.Load("boost_h") as Texture2D;
 		// BoostPos is set but not used for drawing; the boost icon is drawn at BoostPosVoctor.
 		BoostTexture = BoostNormal;
-		BoostPos = new Rect((float)Screen.width * 0.786f, (float)Screen.height * 0.12f, (float)Screen.height * 0.18f, (float)Screen.height * 0.18f);
+		BoostPos = new Rect(Screen.width * 0.786f, Screen.height * 0.12f, Screen.height * 0.18f, Screen.height * 0.18f);
 		// Overwrites any Inspector value for this public field.
-		BoostPosVoctor = new Vector2((float)Screen.width * 0.786f, (float)Screen.height * 0.72f);
+		BoostPosVoctor = new Vector2(Screen.width * 0.786f, Screen.height * 0.72f);
 		// The scene needs an object named "Brake" with a GUITexture, or this throws.
-		brakePadel = GameObject.Find("Brake").guiTexture as GUITexture;
-		brakePadel.pixelInset = new Rect((float)0, (float)0, (float)Screen.width * 0.3f, (float)Screen.height * 0.3f);
+		brakePadel = GameObject.Find("Brake").guiTexture;
+		brakePadel.pixelInset = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.3f);
 		TimeAlart = Resources.Load("TickTock") as AudioClip;
 		PauseStyle.normal.background = Resources.Load("pause-n") as Texture2D;
 		PauseStyle.hover.background = Resources.Load("Pause-h") as Texture2D;
@@ -233,24 +233,24 @@ public class GameGUI : MonoBehaviour
 	{
 		if (tempIcon)
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width * 0.88f, (float)Screen.height * 0.45f, (float)Screen.width * 0.08f, (float)Screen.height * 0.1f), TempTexture);
+			GUI.DrawTexture(new Rect(Screen.width * 0.88f, Screen.height * 0.45f, Screen.width * 0.08f, Screen.height * 0.1f), TempTexture);
 		}
 		// Exclusive bounds: on a whole second none of the countdown images is drawn.
-		if (Time.timeSinceLevelLoad > (float)0 && Time.timeSinceLevelLoad < 1)
+		if (Time.timeSinceLevelLoad > 0 && Time.timeSinceLevelLoad < 1)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), three);
+			GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), three);
 		}
 		if (Time.timeSinceLevelLoad > 1 && Time.timeSinceLevelLoad < 2)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), two);
+			GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), two);
 		}
 		if (Time.timeSinceLevelLoad > 2 && Time.timeSinceLevelLoad < 3)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), one);
+			GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), one);
 		}
 		if (Time.timeSinceLevelLoad > 3 && Time.timeSinceLevelLoad < 4)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.1f, (float)Screen.height * 0.18f), go);
+			GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), go);
 		}
 		// Unless paused, Race is set on every GUI event during this second; the engine sound starts
 		// once.
@@ -304,12 +304,12 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0f;
 		}
 		// "{0:00}" pads to two digits, so 75 s shows as 01:15.
-		GUI.Label(new Rect((float)Screen.width * 0.83f, (float)Screen.height * 0.2f, (float)Screen.height * 0.25f, (float)Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), TimeStyle);
-		Rect screenRect = new Rect(0.5f * (float)Screen.width, 0.6f * (float)Screen.height, 0.9f * (float)Screen.height, 0.42f * (float)Screen.height);
+		GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), TimeStyle);
+		Rect screenRect = new Rect(0.5f * Screen.width, 0.6f * Screen.height, 0.9f * Screen.height, 0.42f * Screen.height);
 		GUI.BeginGroup(screenRect);
 		float width = screenRect.width;
 		float height = screenRect.height;
-		Rect speedOMeterPosition = new Rect((float)0, (float)0, height, height);
+		Rect speedOMeterPosition = new Rect(0, 0, height, height);
 		GUI.DrawTexture(speedOMeterPosition, SpeedOMeter);
 		Rect needlePosition = new Rect(0.5f * width - 0.06f * height * 0.5f, 0.5f * height - 0.43f * height, 0.06f * height, 0.45f * height);
 		Vector2 center = new Vector2(0.5f * height, 0.5f * height);
@@ -324,11 +324,11 @@ public class GameGUI : MonoBehaviour
 		GUI.matrix = oldMatrix;
 		GUI.EndGroup();
 		GUI.matrix = Matrix4x4.identity;
-		Rect TempscreenRect = new Rect((float)Screen.width * 0.752f, 0.662f * (float)Screen.height, 0.3f * (float)Screen.height, 0.3f * (float)Screen.height);
+		Rect TempscreenRect = new Rect(Screen.width * 0.752f, 0.662f * Screen.height, 0.3f * Screen.height, 0.3f * Screen.height);
 		GUI.BeginGroup(TempscreenRect);
 		float Tempwidth = TempscreenRect.width;
 		float Tempheight = TempscreenRect.height;
-		Rect TempMeterPosition = new Rect((float)0, (float)0, Tempheight, Tempheight);
+		Rect TempMeterPosition = new Rect(0, 0, Tempheight, Tempheight);
 		GUI.DrawTexture(TempMeterPosition, TempuratureMeter);
 		Rect TempNeedlePosition = new Rect(0.5f * Tempwidth - 0.06f * Tempheight * 0.5f, 0.5f * Tempheight - 0.38f * Tempheight, 0.06f * Tempheight, 0.4f * Tempheight);
 		Vector2 Tempcenter = new Vector2(0.5f * Tempheight, 0.5f * Tempheight);
@@ -351,8 +351,8 @@ public class GameGUI : MonoBehaviour
 			// event with boost off.
 			BoostParticles.SetActive(false);
 		}
-		GUI.DrawTexture(new Rect(BoostPosVoctor.x, BoostPosVoctor.y, (float)Screen.height * 0.18f, (float)Screen.height * 0.18f), BoostTexture);
-		if (GUI.Button(new Rect((float)Screen.width * 0.88f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f), string.Empty, PauseStyle))
+		GUI.DrawTexture(new Rect(BoostPosVoctor.x, BoostPosVoctor.y, Screen.height * 0.18f, Screen.height * 0.18f), BoostTexture);
+		if (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.width * 0.1f), string.Empty, PauseStyle))
 		{
 			audio.PlayOneShot(clicksound);
 			AudioListener.pause = true;
@@ -363,8 +363,8 @@ public class GameGUI : MonoBehaviour
 		}
 		if (isPause)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.8f, (float)Screen.height * 0.8f), string.Empty, PauseBGStyle);
-			if (GUI.Button(new Rect((float)Screen.width * 0.25f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, ResumeStyle))
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.8f), string.Empty, PauseBGStyle);
+			if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, ResumeStyle))
 			{
 				AudioListener.pause = false;
 				audio.PlayOneShot(clicksound);
@@ -374,7 +374,7 @@ public class GameGUI : MonoBehaviour
 				// Adds this pause's length to the running total.
 				PauseEnd = Time.time - PauseStrt + PauseEnd;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, RestartStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, RestartStyle))
 			{
 				AudioListener.pause = false;
 				audio.PlayOneShot(clicksound);
@@ -384,7 +384,7 @@ public class GameGUI : MonoBehaviour
 				gameOverCounter++;
 				Application.LoadLevel(Application.loadedLevel);
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.65f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, MenuStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.65f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, MenuStyle))
 			{
 				AudioListener.pause = false;
 				audio.PlayOneShot(clicksound);
@@ -397,8 +397,8 @@ public class GameGUI : MonoBehaviour
 		{
 			// Stops the pause panel from drawing underneath the game-over panel.
 			isPause = false;
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.8f, (float)Screen.height * 0.8f), string.Empty, GameOverBGStyle);
-			if (GUI.Button(new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, RestartStyle))
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.8f), string.Empty, GameOverBGStyle);
+			if (GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, RestartStyle))
 			{
 				audio.PlayOneShot(clicksound);
 				// gameOver is static and outlives the scene load, so it has to be cleared before
@@ -408,7 +408,7 @@ public class GameGUI : MonoBehaviour
 				Time.timeScale = 1f;
 				Application.LoadLevel(Application.loadedLevel);
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.57f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, MenuStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.57f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, MenuStyle))
 			{
 				audio.PlayOneShot(clicksound);
 				gameOver = false;
@@ -419,8 +419,8 @@ public class GameGUI : MonoBehaviour
 		if (gameWin)
 		{
 			isPause = false;
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.8f, (float)Screen.height * 0.8f), string.Empty, LevelComplete);
-			if (GUI.Button(new Rect((float)Screen.width * 0.25f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, NextLevel))
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.8f), string.Empty, LevelComplete);
+			if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, NextLevel))
 			{
 				audio.PlayOneShot(clicksound);
 				MonoBehaviour.print(PlayerPrefs.GetInt("HighestLevelAchieved"));
@@ -460,14 +460,14 @@ public class GameGUI : MonoBehaviour
 				}
 				Time.timeScale = 1f;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, RestartStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, RestartStyle))
 			{
 				audio.PlayOneShot(clicksound);
 				gameWin = false;
 				Application.LoadLevel(Application.loadedLevel);
 				Time.timeScale = 1f;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.65f, (float)Screen.height * 0.5f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f), string.Empty, MenuStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.65f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, MenuStyle))
 			{
 				audio.PlayOneShot(clicksound);
 				gameWin = false;
