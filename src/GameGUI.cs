@@ -125,14 +125,6 @@ public class GameGUI : MonoBehaviour
 
 	private bool soundEngine = true;
 
-	public GameGUI()
-	{
-	}
-
-	static GameGUI()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		startTime = Time.time;
@@ -423,7 +415,7 @@ public class GameGUI : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, NextLevel))
 			{
 				audio.PlayOneShot(clicksound);
-				MonoBehaviour.print(PlayerPrefs.GetInt("HighestLevelAchieved"));
+				print(PlayerPrefs.GetInt("HighestLevelAchieved"));
 				// Raises the stored value by one when the level won (its build index) is the highest
 				// reached. Values 1 to 5 step up; 6, a missing key (0) or anything else is left as is.
 				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1 && LevelName == 1)
@@ -446,7 +438,7 @@ public class GameGUI : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 6);
 				}
-				MonoBehaviour.print(PlayerPrefs.GetInt("HighestLevelAchieved"));
+				print(PlayerPrefs.GetInt("HighestLevelAchieved"));
 				gameWin = false;
 				int level_ = Application.loadedLevel;
 				// Build indexes below 6 load the next scene; from 6 on it returns to the menu.
