@@ -36,7 +36,7 @@ public class GameGUI : MonoBehaviour
 	public static Rect BoostPos;
 
 	[NonSerialized]
-	public static GUITexture brakePadel;
+	public static GUITexture brakePedal;
 
 	[NonSerialized]
 	public static GameObject BoostParticles;
@@ -74,15 +74,15 @@ public class GameGUI : MonoBehaviour
 
 	private double time;
 
-	private float temp;
+	private float lastUpdateTime;
 
 	private float PauseStrt;
 
-	private float PauseEnd;
+	private float PauseTotal;
 
 	private AudioClip TimeAlart;
 
-	private int LevelName;
+	private int LevelIndex;
 
 	public GUIStyle PauseStyle;
 
@@ -121,7 +121,7 @@ public class GameGUI : MonoBehaviour
 
 	private Texture2D TempTexture;
 
-	private AudioClip aacerelationSound;
+	private AudioClip accelerationSound;
 
 	private bool soundEngine = true;
 
@@ -146,28 +146,28 @@ public class GameGUI : MonoBehaviour
 
 	public virtual void Start()
 	{
-		LevelName = Application.loadedLevel;
+		LevelIndex = Application.loadedLevel;
 		// Level limits go by build index. Indexes not listed keep the Awake default.
-		if (LevelName == 1)
+		if (LevelIndex == 1)
 		{
 			countDownSeconds = 60;
 		}
-		else if (LevelName == 2)
+		else if (LevelIndex == 2)
 		{
 			countDownSeconds = 80;
 		}
-		else if (LevelName == 3)
+		else if (LevelIndex == 3)
 		{
 			countDownSeconds = 200f;
 		}
-		else if (LevelName == 4)
+		else if (LevelIndex == 4)
 		{
 			countDownSeconds = 100;
 		}
 		startTime = Time.time;
 		tempIcon = false;
 		demageCount = 0;
-		aacerelationSound = Resources.Load("EngineIdle") as AudioClip;
+		accelerationSound = Resources.Load("EngineIdle") as AudioClip;
 		clicksound = Resources.Load("click") as AudioClip;
 		TempTexture = Resources.Load("temp") as Texture2D;
 		SpeedMeterNeedle = Resources.Load("SpeedNeddle") as Texture2D;
@@ -187,8 +187,8 @@ public class GameGUI : MonoBehaviour
 		// Overwrites any Inspector value for this public field.
 		BoostPosVoctor = new Vector2(Screen.width * 0.786f, Screen.height * 0.72f);
 		// The scene needs an object named "Brake" with a GUITexture, or this throws.
-		brakePadel = GameObject.Find("Brake").guiTexture;
-		brakePadel.pixelInset = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.3f);
+		brakePedal = GameObject.Find("Brake").guiTexture;
+		brakePedal.pixelInset = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.3f);
 		TimeAlart = Resources.Load("TickTock") as AudioClip;
 		PauseStyle.normal.background = Resources.Load("pause-n") as Texture2D;
 		PauseStyle.hover.background = Resources.Load("Pause-h") as Texture2D;
@@ -218,7 +218,7 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0f;
 			PauseStrt = Time.time;
 		}
-		temp = Time.time;
+		lastUpdateTime = Time.time;
 	}
 
 	public virtual void OnGUI()
@@ -251,7 +251,7 @@ public class GameGUI : MonoBehaviour
 			PlayerCar_Script.Race = true;
 			if (soundEngine)
 			{
-				audio.clip = aacerelationSound;
+				audio.clip = accelerationSound;
 				audio.Play();
 				soundEngine = false;
 			}
@@ -265,12 +265,12 @@ public class GameGUI : MonoBehaviour
 		}
 		else
 		{
-			guiTime = Time.time - temp;
+			guiTime = Time.time - lastUpdateTime;
 		}
-		// PauseEnd is the total paused time, added back so pauses do not use up the level clock.
+		// The total paused time is added back, so pauses do not use up the level clock.
 		// Example on level 1 (60 s): racing, 13 s after start with 2 s paused gives guiTime 10, so
 		// 60 - 10 + 2 = 52, shown as 00:52.
-		restSeconds = countDownSeconds - guiTime + PauseEnd;
+		restSeconds = countDownSeconds - guiTime + PauseTotal;
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
 		// The shown time freezes while paused, after game over, and once it reaches zero.
 		if (roundedRestSeconds > 0 && !isPause && !gameOver)
@@ -364,7 +364,7 @@ public class GameGUI : MonoBehaviour
 				Time.timeScale = 1f;
 				PlayerCar_Script.Race = Time.timeSinceLevelLoad > 4;
 				// Adds this pause's length to the running total.
-				PauseEnd = Time.time - PauseStrt + PauseEnd;
+				PauseTotal = Time.time - PauseStrt + PauseTotal;
 			}
 			if (GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, RestartStyle))
 			{
@@ -418,33 +418,33 @@ public class GameGUI : MonoBehaviour
 				print(PlayerPrefs.GetInt("HighestLevelAchieved"));
 				// Raises the stored value by one when the level won (its build index) is the highest
 				// reached. Values 1 to 5 step up; 6, a missing key (0) or anything else is left as is.
-				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1 && LevelName == 1)
+				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1 && LevelIndex == 1)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 2);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 2 && LevelName == 2)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 2 && LevelIndex == 2)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 3);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 3 && LevelName == 3)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 3 && LevelIndex == 3)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 4);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 4 && LevelName == 4)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 4 && LevelIndex == 4)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 5);
 				}
-				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 5 && LevelName == 5)
+				else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 5 && LevelIndex == 5)
 				{
 					PlayerPrefs.SetInt("HighestLevelAchieved", 6);
 				}
 				print(PlayerPrefs.GetInt("HighestLevelAchieved"));
 				gameWin = false;
-				int level_ = Application.loadedLevel;
+				int level = Application.loadedLevel;
 				// Build indexes below 6 load the next scene; from 6 on it returns to the menu.
-				if (level_ < 6)
+				if (level < 6)
 				{
-					Application.LoadLevel(level_ + 1);
+					Application.LoadLevel(level + 1);
 				}
 				else
 				{

@@ -25,7 +25,7 @@ public class PlayerCar_Script : MonoBehaviour
 	void FixedUpdate ()
 	{
 		bool touched = Race && Input.GetMouseButton(0);
-		bool braking = touched && GameGUI.brakePadel.HitTest(Input.mousePosition);
+		bool braking = touched && GameGUI.brakePedal.HitTest(Input.mousePosition);
 		// BoostPos is measured from the bottom left, as the touch is.
 		Boost = touched && GameGUI.BoostPos.Contains(Input.mousePosition);
 
