@@ -9,7 +9,7 @@ public class loading : MonoBehaviour {
 	private Vector2 pos = new Vector2(Screen.width*0.30f, Screen.height*0.80f);
 	private Vector2 size = new Vector2(Screen.width*0.40f, Screen.height*0.05f);
 	
-	bool ProgressTime = false; 
+	bool levelLoadStarted = false; 
 
 	// Use this for initialization
 	void Start () {
@@ -38,9 +38,9 @@ public class loading : MonoBehaviour {
 		GUI.DrawTexture(new Rect(pos.x,pos.y,(size.x)*Mathf.Clamp01(progress),size.y), progressBarFull);
 
 		// OnGUI can run several times per frame, so the flag prevents repeated level loads.
-		if(progress > 1 && ProgressTime == false){
+		if(progress > 1 && levelLoadStarted == false){
 			Application.LoadLevel(1);
-			ProgressTime = true;
+			levelLoadStarted = true;
 		}
 			
 	}

@@ -29,20 +29,20 @@ public class pathfinding : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-		Vector3 getRelatived;
-		Vector3 tempVector = Vector3.zero;
+		Vector3 waypointPosition;
+		Vector3 newVelocity = Vector3.zero;
 		
 		//Is the AI car at a waypoint?
 		if (currentWaypoint < waypoint.Length && (waypoint[currentWaypoint] != null))
 		{
-			getRelatived = waypoint[currentWaypoint].position;
+			waypointPosition = waypoint[currentWaypoint].position;
 			
 			Vector3 carPosition =  this.transform.position;
-			Vector3 direction = getRelatived - carPosition;
+			Vector3 direction = waypointPosition - carPosition;
 			
 			// Past the last waypoint with loop off, this stays zero, so the car is stopped every
 			// step.
-			tempVector = rigidbody.velocity;
+			newVelocity = rigidbody.velocity;
 			 
 			if(direction.magnitude < farFromWaypoint)
 				currentWaypoint ++;
@@ -59,11 +59,11 @@ public class pathfinding : MonoBehaviour {
 		}
 			
 		// A slot Update has not filled yet: the car keeps its speed.
-		else if (currentWaypoint < waypoint.Length) { tempVector = rigidbody.velocity; }
+		else if (currentWaypoint < waypoint.Length) { newVelocity = rigidbody.velocity; }
 		
 		//Loop or Stop?
 		
-		else if (loop == true){ currentWaypoint = 0; tempVector = rigidbody.velocity; }
+		else if (loop == true){ currentWaypoint = 0; newVelocity = rigidbody.velocity; }
 		
 		grounded=false;
 		
@@ -74,7 +74,7 @@ public class pathfinding : MonoBehaviour {
 			grounded=true;
 		}
 		
-		rigidbody.velocity = tempVector;
+		rigidbody.velocity = newVelocity;
 		
 	}
 }
